@@ -157,12 +157,12 @@ namespace zallerio.SuperVis {
 
 		public static string Behavior(UpdatableAndDeletable obj) {
 			if (obj is Lizard lizard) {
-				// The as-casts give null when the real AI is not of the expected type, which would
-				// throw here instead of reaching the empty fallback.
-				return (lizard.abstractCreature.abstractAI.RealAI as LizardAI).behavior?.value ?? string.Empty;
+				// The as-casts give null when the real AI is not of the expected type, which then
+				// reaches the empty fallback.
+				return (lizard.abstractCreature.abstractAI.RealAI as LizardAI)?.behavior?.value ?? string.Empty;
 			}
 			else if (obj is Scavenger scav) {
-				return (scav.abstractCreature.abstractAI.RealAI as ScavengerAI).behavior?.value ?? string.Empty;
+				return (scav.abstractCreature.abstractAI.RealAI as ScavengerAI)?.behavior?.value ?? string.Empty;
 			}
 			return string.Empty;
 		}
@@ -262,9 +262,7 @@ namespace zallerio.SuperVis {
 		}
 		
 		public static float UtilityInjury(UpdatableAndDeletable obj) {
-			if (obj is Lizard lizard) {
-				// If RealAI is null this foreach throws rather than falling through to the generic
-				// tracker below.
+			if (obj is Lizard lizard && lizard.abstractCreature.abstractAI?.RealAI != null) {
 				foreach (var utilComparerTracker in lizard.abstractCreature.abstractAI?.RealAI?.utilityComparer.uTrackers) {
 					if (utilComparerTracker.module is LizardAI.LizardInjuryTracker) {
 						return utilComparerTracker.module.Utility();
