@@ -189,8 +189,8 @@ namespace zallerio.SuperVis {
 			if (!(creature.room?.game?.Players?.Count > 0)) {
 				return 0f;
 			}
-			// Only Players[0] is considered, and its realized creature may be null if it is not in
-			// a room.
+			// Only Players[0] is considered; while its creature is not realized, as when it is not in
+			// a room, a live creature's threat is zero.
 			var player = creature.room.game.Players[0].realizedCreature as Player; 
 
 			float num = creature.Template.dangerousToPlayer;
@@ -201,6 +201,9 @@ namespace zallerio.SuperVis {
 			if (creature.dead) {
 				// Dead creatures keep a third of their base danger, e.g. 0.9 becomes 0.3.
 				return num / 3f;
+			}
+			if (player == null) {
+				return 0f;
 			}
 
 			bool seeingPlayer = false;

@@ -119,7 +119,6 @@ public class SuperVisTests {
 	public void ThreatOfCreatureWeighsDeathDistanceSightChanceAndAggression() {
 		var room = new Room { game = new RainWorldGame() };
 		var player = new Player { room = room };
-		player.abstractCreature.realizedCreature = player;
 		var ai = new ArtificialIntelligence();
 		var lizard = new Lizard { room = room };
 		lizard.abstractCreature.abstractAI = new AbstractCreatureAI { RealAI = ai };
@@ -127,6 +126,8 @@ public class SuperVisTests {
 		lizard.firstChunk.pos = new Vector2(300f, 0f);
 		Assert.Equal(0f, VisualizableGetters.ThreatOfCreature(lizard));
 		room.game.Players.Add(player.abstractCreature);
+		Assert.Equal(0f, VisualizableGetters.ThreatOfCreature(lizard));
+		player.abstractCreature.realizedCreature = player;
 		Assert.Equal(0.3f, VisualizableGetters.ThreatOfCreature(lizard), 4);
 		lizard.firstChunk.pos = new Vector2(2400f, 0f);
 		Assert.Equal(0f, VisualizableGetters.ThreatOfCreature(lizard), 4);
