@@ -168,15 +168,15 @@ namespace zallerio.SuperVis {
 		}
 
 		public static float ProtoEat(UpdatableAndDeletable obj) {
-			if (obj is Creature creature && Labelling.mapping.TryGetValue(creature, out var lableRef)) {
-				return lableRef.protoEat;
+			if (obj is Creature creature && Labelling.mapping.TryGetValue(creature, out var labelRef)) {
+				return labelRef.protoEat;
 			}
 			return float.NaN;
 		}
 
 		public static string Emotion(UpdatableAndDeletable obj) {
-			if (obj is Creature creature && Labelling.mapping.TryGetValue(creature, out var lableRef)) {
-				return lableRef.EmotionString;
+			if (obj is Creature creature && Labelling.mapping.TryGetValue(creature, out var labelRef)) {
+				return labelRef.EmotionString;
 			}
 			return "";
 		}
@@ -193,14 +193,14 @@ namespace zallerio.SuperVis {
 			// a room, a live creature's threat is zero.
 			var player = creature.room.game.Players[0].realizedCreature as Player; 
 
-			float num = creature.Template.dangerousToPlayer;
-			if (num == 0f) {
+			float threat = creature.Template.dangerousToPlayer;
+			if (threat == 0f) {
 				return 0f;
 			}
 
 			if (creature.dead) {
 				// Dead creatures keep a third of their base danger, e.g. 0.9 becomes 0.3.
-				return num / 3f;
+				return threat / 3f;
 			}
 			if (player == null) {
 				return 0f;
@@ -224,18 +224,18 @@ namespace zallerio.SuperVis {
 
 			// Full weight within 300 units, falling to 0.2 at 2400 if the player is in sight,
 			// otherwise to 0.
-			num *= Custom.LerpMap(Vector2.Distance(creature.DangerPos, player.mainBodyChunk.pos), 300f, 2400f, 1f, seeingPlayer ? 0.2f : 0f);
+			threat *= Custom.LerpMap(Vector2.Distance(creature.DangerPos, player.mainBodyChunk.pos), 300f, 2400f, 1f, seeingPlayer ? 0.2f : 0f);
 			// Up to double when closer than 300 and moving faster than 2; at 20 units and speed 7
 			// the factor is 2.
-			num *= 1f + Mathf.InverseLerp(300f, 20f, Vector2.Distance(creature.DangerPos, player.mainBodyChunk.pos)) *
+			threat *= 1f + Mathf.InverseLerp(300f, 20f, Vector2.Distance(creature.DangerPos, player.mainBodyChunk.pos)) *
 			    Mathf.InverseLerp(2f, 7f, creature.firstChunk.vel.magnitude);
 			// Chance 0 keeps a third, chance 1 keeps the full value.
-			num *= Mathf.Lerp(0.33333334f, 1f, Mathf.Pow(chance, 0.75f));
+			threat *= Mathf.Lerp(0.33333334f, 1f, Mathf.Pow(chance, 0.75f));
 			
 			if (creature.abstractCreature.abstractAI != null && creature.abstractCreature.abstractAI.RealAI != null) {
-				num *= creature.abstractCreature.abstractAI.RealAI.CurrentPlayerAggression(player.abstractCreature);
+				threat *= creature.abstractCreature.abstractAI.RealAI.CurrentPlayerAggression(player.abstractCreature);
 			}
-			return num;
+			return threat;
 		}
 		
 		public static float KillTagCounter(UpdatableAndDeletable obj) {
@@ -332,12 +332,12 @@ namespace zallerio.SuperVis {
 					return lizardAI.LikeOfPlayer(lizardAI.tracker.RepresentationForCreature(player.abstractCreature, false));
 				}
 				if (artificialIntelligence is ScavengerAI scavengerAI) {
-					var tracker = scavengerAI.tracker.RepresentationForCreature(player.abstractCreature, false);
+					var playerRep = scavengerAI.tracker.RepresentationForCreature(player.abstractCreature, false);
 					// The scavenger's like is read from the relationship whose tracker entry
 					// matches the player; NaN when none matches.
-					foreach (var playerR in scavengerAI.relationshipTracker.relationships) {
-						if (tracker == playerR.trackerRep) {
-							return scavengerAI.LikeOfPlayer(playerR);
+					foreach (var relationship in scavengerAI.relationshipTracker.relationships) {
+						if (playerRep == relationship.trackerRep) {
+							return scavengerAI.LikeOfPlayer(relationship);
 						}
 					}
 					return float.NaN;
