@@ -289,16 +289,12 @@ namespace zallerio.SuperVis {
 
 		public static float SocialMemoryLike(UpdatableAndDeletable obj) {
 			Player player;
-			Creature creature;
 			try {
 				player = GetPlayer(obj);
 				if (player == null) {
 					return float.NaN;
 				}
-				if (obj is Creature creature1) {
-					creature = creature1;
-				}
-				else {
+				if (!(obj is Creature creature)) {
 					return float.NaN;
 				}
 
@@ -314,16 +310,12 @@ namespace zallerio.SuperVis {
 		
 		public static float LikeOfPlayer(UpdatableAndDeletable obj) {
 			Player player;
-			Creature creature;
 			try {
 				player = GetPlayer(obj);
 				if (player == null) {
 					return float.NaN;
 				}
-				if (obj is Creature creature1) {
-					creature = creature1;
-				}
-				else {
+				if (!(obj is Creature creature)) {
 					return float.NaN;
 				}
 
