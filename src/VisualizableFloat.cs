@@ -22,7 +22,7 @@ namespace zallerio.SuperVis {
 				return false;
 			}
 			
-			if (GetSetting("Always") ?? false) {
+			if (ShowAlways) {
 				return true;
 			}
 			// Bounds are exclusive: with minInt 0 and maxInt 1, values 0 and 1 are both hidden and
